@@ -22,6 +22,7 @@ public class Button_Enable : MonoBehaviour {
 		control.intMouse = intMouse;
 		control.intButton = intButton;
 		control.intArrow = intArrow;
+		control.intImage = intImage;
 
 		if (this.name == "btn4") {
 			GameObject lemon = GameObject.Find ("lemon");
