@@ -22,6 +22,7 @@ public class Tests {
 	}
 
 	static GameObject Make (string name, params Type[] components) => Make (name, "Untagged", components);
+	static Spa_Control Spa () => Make ("GM", "GM").AddComponent<Spa_Control> ();
 	static float Alpha (GameObject go) => go.GetComponent<SpriteRenderer> ().color.a;
 	static string Shown (string names) => string.Join (" ", names.Split (' ').Where (n => GameObject.Find (n) != null));
 	static GameObject Touchable (string name, string tag = "Untagged") => Make (name, tag, typeof (SpriteRenderer), typeof (Collider2D), typeof (Rigidbody2D));
@@ -39,7 +40,7 @@ public class Tests {
 	}
 
 	static Spa_Control ClickSpaButton (int step) {
-		Spa_Control gm = Make ("GM", "GM").AddComponent<Spa_Control> ();
+		Spa_Control gm = Spa ();
 		foreach (string kind in new [] { "mouse", "btn", "arrow", "image" })
 			for (int i = 1; i <= 5; i++) Make (kind + i);
 		Make ("lemon", typeof (Animator));
@@ -79,7 +80,7 @@ public class Tests {
 
 	[Fact]
 	public void MaskIsRubbedAwayTouchByTouch () {
-		Spa_Control gm = Make ("GM", "GM").AddComponent<Spa_Control> ();
+		Spa_Control gm = Spa ();
 		gm.intMouse = 1;
 		GameObject mask = Touchable ("mask1"), black = Make ("black", "Black1");
 		Mouse tool = Tool<Mouse> ("mouse1");
@@ -102,7 +103,7 @@ public class Tests {
 
 	[Fact]
 	public void Mouse7FadesTheRedDotsThenMask3AndCompletesOnce () {
-		Spa_Control gm = Make ("GM", "GM").AddComponent<Spa_Control> ();
+		Spa_Control gm = Spa ();
 		GameObject mask = Touchable ("mask"), dot = Touchable ("dot", "Red_Dot"), mask3 = Touchable ("mask3");
 		Mouse tool = Tool<Mouse> ("mouse7");
 		tool.maskObj = mask;
@@ -123,7 +124,7 @@ public class Tests {
 
 	[Fact]
 	public void EyebrowsArePluckedOneAtATime () {
-		Spa_Control gm = Make ("GM", "GM").AddComponent<Spa_Control> ();
+		Spa_Control gm = Spa ();
 		MouseEyebrows_collision tool = Tool<MouseEyebrows_collision> ("mouse6");
 		tool.collisionName = "Eyebrow";
 		tool.intMouse = 3;
@@ -150,7 +151,7 @@ public class Tests {
 
 	[Fact]
 	public void RedDotsComeInOneAtATime () {
-		Spa_Control gm = Make ("GM", "GM").AddComponent<Spa_Control> ();
+		Spa_Control gm = Spa ();
 		Red_Dot tool = Tool<Red_Dot> ("mouse3");
 		tool.collisionName = "Red_Dot";
 		tool.intMouse = 4;
