@@ -56,7 +56,7 @@ static class Program {
 			Get (w[1]).SendMessage (w[2]);
 			break;
 		case "print":
-			GameObject p = Engine.objects.FirstOrDefault (o => o.name == w[1]);
+			GameObject p = Named (w[1]);
 			if (p != null)
 				Console.WriteLine (p.name + (p.activeInHierarchy ? " active" : " inactive") + " tag=" + p.tag + " position=" + p.transform.localPosition + " scale=" + p.transform.localScale
 					+ string.Concat (p.components.Where (c => c is not Transform).Select (c => " " + c.GetType ().Name + Fields (c, BindingFlags.Instance))));
@@ -67,19 +67,20 @@ static class Program {
 		}
 	}
 
-	static GameObject Get (string name) => Engine.objects.LastOrDefault (o => o.name == name) ?? throw new Exception ("no object " + name);
+	static GameObject Named (string name) => Engine.objects.LastOrDefault (o => o.name == name);
+	static GameObject Get (string name) => Named (name) ?? throw new Exception ("no object " + name);
 
 	static Type TypeOf (string name) => new[] { "", "UnityEngine.", "UnityEngine.UI." }.Select (ns => typeof (Spa_Control).Assembly.GetType (ns + name) ?? typeof (GameObject).Assembly.GetType (ns + name)).FirstOrDefault (t => t != null)
 		?? throw new Exception ("no class " + name);
 
 	// Sets a field as Unity's Inspector does.
 	static object Value (Type t, string v) {
-		float[] xyz = v.Split (',').Select (n => float.TryParse (n, CultureInfo.InvariantCulture, out float x) ? x : 0).ToArray ();
 		if (t == typeof (GameObject)) return Get (v);
 		if (t == typeof (Sprite)) return new Sprite { name = v };
+		if (t != typeof (Vector2) && t != typeof (Vector3)) return Convert.ChangeType (v, t, CultureInfo.InvariantCulture);
+		float[] xyz = v.Split (',').Select (n => float.Parse (n, CultureInfo.InvariantCulture)).ToArray ();
 		if (t == typeof (Vector2)) return new Vector2 (xyz[0], xyz[1]);
-		if (t == typeof (Vector3)) return new Vector3 (xyz[0], xyz[1], xyz[2]);
-		return Convert.ChangeType (v, t, CultureInfo.InvariantCulture);
+		return new Vector3 (xyz[0], xyz[1], xyz[2]);
 	}
 
 	static string Fields (object o, BindingFlags kind) {
