@@ -8,8 +8,8 @@ public class Music_Controller : MonoBehaviour {
 	public static int count = 0;
 	// Use this for initialization
 	void Start () {
-		// Each instance's Start resets this shared flag to sound on.
-		check_audio = true;
+		// The volume outlives a scene; the shared flag follows it.
+		check_audio = AudioListener.volume > 0;
 	}
 	
 	// Update is called once per frame
