@@ -29,14 +29,14 @@ public class Button_Enable : MonoBehaviour {
 			lemon.GetComponent<Animator>().Play("lemon1");
 			// Invoke finds methods by name, so these strings must match exactly. Button 5 opens
 			// five seconds after the lemon starts.
-			Invoke ("nextNutton5",5.0f);
+			Invoke ("nextButton5",5.0f);
 			Invoke ("audio_btn4",0.5f);
 		}
 		GameObject normal_btn = GameObject.Find ("normal_bnt");
 		normal_btn.GetComponent<AudioSource> ().Play ();
 	}
 
-	void nextNutton5(){
+	void nextButton5(){
 		control.intMouse = 0;
 		control.intButton = 5;
 		control.intImage = 5;
